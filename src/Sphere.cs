@@ -1,0 +1,76 @@
+using System;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class Sphere : MonoBehaviour
+{
+
+    public GameObject steady;
+
+    private GameObject a;
+
+    /// <summary>
+    /// Shows a marker at the sphere while hovered; exit destroys it.
+    /// </summary>
+    public void OnMouseEnter()
+    {
+        a = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(steady, transform.position, new Quaternion(0f, 0f, 0f, 0f));
+    }
+
+    public void OnMouseExit()
+    {
+        UnityEngine.Object.Destroy(a);
+    }
+
+    public void Start()
+    {
+        // Random integer cell in -7..6 on each axis, since the upper int bound is exclusive.
+        int num = UnityEngine.Random.Range(-7, 7);
+        Vector3 vector = this.transform.position;
+        vector.x = (float)num;
+        this.transform.position = vector;
+        num = UnityEngine.Random.Range(-7, 7);
+        vector = this.transform.position;
+        vector.y = (float)num;
+        this.transform.position = vector;
+        num = UnityEngine.Random.Range(-7, 7);
+        vector = this.transform.position;
+        vector.z = (float)num;
+        this.transform.position = vector;
+        // A kinematic-free trigger body is needed for OnTriggerEnter; gravity off keeps it
+        // floating.
+        this.gameObject.AddComponent(typeof(Rigidbody));
+        this.rigidbody.useGravity = false;
+        RuntimeServices.SetProperty(this.collider, "isTrigger", true);
+    }
+
+    public void OnTriggerEnter(Collider other)
+    {
+        // Touching another light-bearing sphere or "Core" removes this sphere.
+        if ((bool)other.transform.Find("Point light") || ((UnityEngine.Object)other).name == "Core")
+        {
+            UnityEngine.Object.Destroy(this.gameObject);
+        }
+        if (((UnityEngine.Object)other).name == "Box")
+        {
+            UnityEngine.Object.Destroy(this.transform.Find("Point light").gameObject);
+            // A box hit by a "2L" or "3L" sphere gets that multiplier until ToReset.
+            if (((UnityEngine.Object)this).name == "2L")
+            {
+                RuntimeServices.SetProperty(other.GetComponent("CubeScript"), "multiplier", 2);
+                UnityEngine.Object.Destroy(this.gameObject);
+            }
+            if (((UnityEngine.Object)this).name == "3L")
+            {
+                RuntimeServices.SetProperty(other.GetComponent("CubeScript"), "multiplier", 3);
+                UnityEngine.Object.Destroy(this.gameObject);
+            }
+        }
+    }
+
+    public void Main()
+	{
+	}
+}

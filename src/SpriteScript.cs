@@ -1,0 +1,32 @@
+using System;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class SpriteScript : MonoBehaviour
+{
+
+    public float n = 0f;
+
+    /// <summary>
+    /// Scrolls both position and pixel inset with n; n grows 0.2 per second.
+    /// </summary>
+    public void Update()
+	{
+		float value = (float) n;
+		Vector3 vector = transform.position;
+		vector.x = value;
+		transform.position = vector;
+		float value2 = (float) ((n - 1) * guiTexture.pixelInset.width);
+		Rect pixelInset = guiTexture.pixelInset;
+		pixelInset.x = value2;
+		guiTexture.pixelInset = pixelInset;
+		n += Time.deltaTime * 0.2f;
+	}
+
+	public void Main()
+	{
+	}
+}
