@@ -9,9 +9,8 @@ public class Fade : MonoBehaviour
 {
 	public void Update()
 	{
-		// Alpha drops 0.02 per frame; the exact-zero check relies on the fading colour reaching
-		// zero, then the object is removed.
-		if (this.guiTexture.color.a == 0)
+		// Alpha drops 0.02 per frame; once it is no longer above zero the object is removed.
+		if (this.guiTexture.color.a <= 0)
 		{
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
