@@ -53,10 +53,10 @@ namespace UnityEngine
 			return (t.position, new Vector3(Math.Abs(a.x) + Math.Abs(b.x) + Math.Abs(c.x), Math.Abs(a.y) + Math.Abs(b.y) + Math.Abs(c.y), Math.Abs(a.z) + Math.Abs(b.z) + Math.Abs(c.z)));
 		}
 
-		private static bool Overlap(Collider first, Collider second)
+		private static bool Overlap((Vector3 centre, Vector3 extents) first, (Vector3 centre, Vector3 extents) second)
 		{
-			var (a, ea) = Box(first);
-			var (b, eb) = Box(second);
+			var (a, ea) = first;
+			var (b, eb) = second;
 			return Enumerable.Range(0, 3).All(i => Math.Abs(a[i] - b[i]) < ea[i] + eb[i] - Touch);
 		}
 
@@ -67,13 +67,14 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			List<Collider> colliders = Engine.objects.Select(g => g.collider).Where(c => c != null).ToList();
+			var boxes = colliders.Select(Box).ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 			{
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					if ((a.isTrigger || b.isTrigger) && (a.rigidbody != null || b.rigidbody != null) && Overlap(a, b))
+					if ((a.isTrigger || b.isTrigger) && (a.rigidbody != null || b.rigidbody != null) && Overlap(boxes[i], boxes[j]))
 					{
 						now.Add((a, b));
 					}
