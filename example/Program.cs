@@ -240,6 +240,7 @@ public static class Program
 		foreach (string bonus in new[] { "2L", "3L", "2W", "3W" })
 		{
 			GameObject sphere = Make(bonus);
+			sphere.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 			sphere.AddComponent<Renderer>();
 			sphere.AddComponent<Collider>();
 			sphere.AddComponent<Sphere>().steady = steady;

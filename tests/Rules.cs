@@ -24,11 +24,11 @@ public class Rules
 	{
 		Game();
 		Letters("T", "AC");
-		Place(-3);
 		GameObject.Find("2L").transform.position = new Vector3(0, 0, -1);
-		Place(-2);
 		GameObject.Find("2W").transform.position = new Vector3(0, 0, -2);
-		Run("wait 1", "key return", "wait 50");
+		Place(-3);
+		Place(-2);
+		Run("key return", "wait 50");
 		Assert.Equal("\nCAT: 12\nPlayer 1: 12\n", Scores);
 		Assert.Null(GameObject.Find("2W"));
 		Assert.All(GameObject.FindGameObjectsWithTag("Box"), b => Assert.Equal(1, b.GetComponent<CubeScript>().multiplier));
