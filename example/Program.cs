@@ -201,7 +201,7 @@ public static class Program
 		reprimand.AddComponent<GUIText>();
 		reprimand.AddComponent<Reprimand>();
 		GameObject check = Make("Check");
-		foreach (var (axis, facing) in new[] { ("X", new Vector3(0, 90, 0)), ("Y", new Vector3(-90, 0, 0)), ("Z", Vector3.zero) })
+		foreach (var (axis, facing) in new[] { ("X", new Vector3(0, 90, 0)), ("Y", new Vector3(90, 0, 0)), ("Z", Vector3.zero) })
 		{
 			GameObject checker = Trigger("Checker", Vector3.zero, check.transform, new Vector3(0.5f, 0.5f, 2.5f));
 			checker.tag = axis;
@@ -258,10 +258,10 @@ public static class Program
 		return trigger;
 	}
 
-	/// <summary>"Begin" one cell back and "End" one cell ahead along each axis, as the checker prefab has them.</summary>
+	/// <summary>"Begin" one cell back and "End" one cell ahead along each checker's facing (+x, -y, +z), as the checker prefab has them.</summary>
 	private static void Markers(Transform parent)
 	{
-		foreach (Vector3 axis in new[] { new Vector3(1, 0, 0), new Vector3(0, 1, 0), new Vector3(0, 0, 1) })
+		foreach (Vector3 axis in new[] { new Vector3(1, 0, 0), new Vector3(0, -1, 0), new Vector3(0, 0, 1) })
 		{
 			Trigger("Begin", axis * -1, parent, new Vector3(0.5f, 0.5f, 0.5f)).AddComponent<Begend>();
 			Trigger("End", axis, parent, new Vector3(0.5f, 0.5f, 0.5f)).AddComponent<Begend>();

@@ -35,6 +35,18 @@ public class Rules
 	}
 
 	[Fact]
+	public void AColumnReadsFromTheTopDown()
+	{
+		Game(dictionary: "\nace\n");
+		Letters("E", "CA");
+		Run("axis Vertical -1 40", "wait 2");
+		Place(-3);
+		Place(-2);
+		Run("key return", "wait 30");
+		Assert.Equal("\nACE: 5\nPlayer 1: 5\n", Scores);
+	}
+
+	[Fact]
 	public void FourthRejectionInARowSchedulesTheSoundAndTheFifthCancelsIt()
 	{
 		Scrabble scrabble = Game();
