@@ -35,7 +35,7 @@ public class Jobs
 		}
 	}
 
-	/// <summary>Picks the rack tile at that slot and places it in front of the board's front tile, aiming beside a sphere there.</summary>
+	/// <summary>Picks the rack tile at that slot and places it against the tile face the camera sees at the screen's centre, aiming beside a sphere in that cell.</summary>
 	internal static void Place(int slot) => Run($"mouse {slot / 10f} -0.2", "click", "mouse 0.4 0.4", "click", "wait 30");
 
 	internal static float Distance(Vector3 a, Vector3 b) => (float)Math.Round(Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z)), 3);
