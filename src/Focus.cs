@@ -19,9 +19,13 @@ public class Focus : MonoBehaviour
         }
         else
         {
-            // Otherwise rotation speed comes from the menu text field, and dest is bumped toward
-            // the menu's self-destroy count.
-            this.Speed = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(typeof(UnityBuiltins), "parseInt", new object[] { RuntimeServices.GetProperty(GameObject.Find("Play").GetComponent("Play"), "Speed") }, typeof(MonoBehaviour)));
+            // Otherwise rotation speed comes from the menu text field when it holds a whole number,
+            // and dest is bumped toward the menu's self-destroy count.
+            int speed;
+            if (int.TryParse((string)RuntimeServices.GetProperty(GameObject.Find("Play").GetComponent("Play"), "Speed"), out speed))
+            {
+                this.Speed = speed;
+            }
             RuntimeServices.SetProperty(GameObject.Find("Play").GetComponent("Play"), "dest", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty(GameObject.Find("Play").GetComponent("Play"), "dest"), 1));
         }
     }

@@ -68,10 +68,14 @@ public class MouseOrbit : MonoBehaviour
 	{
 		if ((bool)GameObject.Find("Play") && !this.mouse)
 		{
-			// Speed text is parsed each frame while the menu object exists; each pass also bumps
-			// dest.
-			this.xSpeed = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(typeof(UnityBuiltins), "parseInt", new object[] { RuntimeServices.GetProperty(GameObject.Find("Play").GetComponent("Play"), "Speed") }, typeof(MonoBehaviour)));
-			this.ySpeed = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(typeof(UnityBuiltins), "parseInt", new object[] { RuntimeServices.GetProperty(GameObject.Find("Play").GetComponent("Play"), "Speed") }, typeof(MonoBehaviour)));
+			// Speed text is parsed each frame while the menu object exists, text that is no whole
+			// number leaving the speeds as they are; each pass also bumps dest.
+			int speed;
+			if (int.TryParse((string)RuntimeServices.GetProperty(GameObject.Find("Play").GetComponent("Play"), "Speed"), out speed))
+			{
+				this.xSpeed = speed;
+				this.ySpeed = speed;
+			}
 			RuntimeServices.SetProperty(GameObject.Find("Play").GetComponent("Play"), "dest", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty(GameObject.Find("Play").GetComponent("Play"), "dest"), 1));
 		}
 		if ((bool)this.target && this.Orbit)

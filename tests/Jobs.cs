@@ -232,5 +232,8 @@ public class Jobs
 		Run("gui 20 35", "mouse 0 1", "click", "wait 1", "axis Horizontal 1 50");
 		Assert.Equal(100f, GameObject.Find("Focus").transform.eulerAngles.y, 1);
 		Assert.Equal(100f, GameObject.Find("Camera").transform.eulerAngles.y, 1);
+		Program.Start("\nat\n");
+		Run("gui 110 55 fast", "mouse 0 1", "click", "wait 1", "axis Horizontal 1 50");
+		Assert.Equal(250f, GameObject.Find("Camera").transform.eulerAngles.y, 1);
 	}
 }
