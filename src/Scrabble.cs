@@ -391,7 +391,8 @@ public class Scrabble : MonoBehaviour
             {
                 undo();
             }
-            SetView();
+            // The undone boxes go only at the end of this frame, so the view is recentred later.
+            Invoke("SetView", 0.1f);
 		}
 	}
 
