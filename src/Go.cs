@@ -15,7 +15,7 @@ public class Go : MonoBehaviour
 		for (i = 0; i < 10; i++)
 		{
 			// Spawns ten clones spaced one unit apart along this object's forward axis.
-			object init = UnityEngine.Object.Instantiate(this.init, this.transform.position, new Quaternion(0, 0, 0, 0));
+			object init = UnityEngine.Object.Instantiate(this.init, this.transform.position, Quaternion.identity);
 			{
 				// Alpha falls from 0.5 by 0.05 per clone, so the tenth clone gets 0.05.
 				float val = 0.5f - 0.05f * i;

@@ -16,7 +16,7 @@ public class Sphere : MonoBehaviour
     /// </summary>
     public void OnMouseEnter()
     {
-        a = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(steady, transform.position, new Quaternion(0f, 0f, 0f, 0f));
+        a = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(steady, transform.position, Quaternion.identity);
     }
 
     public void OnMouseExit()
