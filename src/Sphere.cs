@@ -55,7 +55,11 @@ public class Sphere : MonoBehaviour
         }
         if (((UnityEngine.Object)other).name == "Box")
         {
-            UnityEngine.Object.Destroy(this.transform.Find("Point light").gameObject);
+            // The light is gone after the first box; a word bonus sphere stays for later boxes.
+            if ((bool)this.transform.Find("Point light"))
+            {
+                UnityEngine.Object.Destroy(this.transform.Find("Point light").gameObject);
+            }
             // A box hit by a "2L" or "3L" sphere gets that multiplier until ToReset.
             if (((UnityEngine.Object)this).name == "2L")
             {
