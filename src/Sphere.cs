@@ -24,6 +24,12 @@ public class Sphere : MonoBehaviour
         UnityEngine.Object.Destroy(a);
     }
 
+    public void OnDestroy()
+    {
+        // A sphere removed while hovered gets no exit, so its marker goes with it.
+        UnityEngine.Object.Destroy(a);
+    }
+
     public void Start()
     {
         // Random integer cell in -7..6 on each axis, since the upper int bound is exclusive.

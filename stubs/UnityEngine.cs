@@ -514,9 +514,12 @@ namespace UnityEngine
 			Broadcast("OnGUI");
 			foreach (GameObject gameObject in doomed.ToList())
 			{
-				Kill(gameObject);
+				doomed.Remove(gameObject);
+				if (!gameObject.destroyed)
+				{
+					Kill(gameObject);
+				}
 			}
-			doomed.Clear();
 			time += 0.02;
 			Input.keysDown.Clear();
 			Input.buttonsDown.Clear();
@@ -540,6 +543,7 @@ namespace UnityEngine
 			{
 				Kill(child.gameObject);
 			}
+			SendToAll(gameObject, "OnDestroy");
 			gameObject.transform.Attach(null);
 			gameObject.destroyed = true;
 			objects.Remove(gameObject);
