@@ -87,7 +87,8 @@ public class Scrabble : MonoBehaviour
                 undo();
             }
         }
-        if (Input.GetKeyDown("tab"))
+        // A held tile is out of the rack, and Scramble needs all seven there.
+        if (Input.GetKeyDown("tab") && !GameObject.Find("Indicator(Clone)"))
         {
             Scramble();
         }

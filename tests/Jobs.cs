@@ -168,6 +168,8 @@ public class Jobs
 		Assert.Equal(new[] { -0.3f, -0.2f, -0.1f, 0f, 0.1f, 0.2f, 0.3f }, Tiles().Select(t => t.transform.localPosition.x));
 		Assert.NotEqual(before, string.Concat(Tiles().Select(t => t.letter)));
 		Assert.Equal(before.OrderBy(c => c), Tiles().Select(t => t.letter[0]).OrderBy(c => c));
+		Run("mouse -0.3 -0.2", "click", "key tab", "mouse 0.9 0.9", "click", "wait 1");
+		Assert.Equal(new[] { -0.3f, -0.2f, -0.1f, 0f, 0.1f, 0.2f, 0.3f }, Tiles().Select(t => t.transform.localPosition.x));
 	}
 
 	[Fact]
