@@ -33,12 +33,9 @@ public class Controls : MonoBehaviour
 		// Lerp with deltaTime times 5 eases about a fifth of the remaining distance per
 		// second-scaled frame.
 		transform.position = Vector3.Lerp(transform.position, target, Time.deltaTime * 5);
-		float Z = Mathf.Lerp(GameObject.Find("Ctrls").transform.position.z, this.m, Time.deltaTime * 5);
 		Vector3 pos = GameObject.Find("Ctrls").transform.position;
-		float N;
-		pos.z = N = Z;
-		Vector3 NewPosition;
-		GameObject.Find("Ctrls").transform.position = NewPosition = pos;
+		pos.z = Mathf.Lerp(GameObject.Find("Ctrls").transform.position.z, this.m, Time.deltaTime * 5);
+		GameObject.Find("Ctrls").transform.position = pos;
 		if (Input.GetKeyDown("escape"))
 		{
 			Application.Quit();

@@ -16,12 +16,9 @@ public class Fade : MonoBehaviour
 		}
 		else
 		{
-			float g = this.guiTexture.color.a - 0.02f;
 			Color color = this.guiTexture.color;
-			float B;
-			color.a = B = g;
-			Color NewColor;
-			this.guiTexture.color = NewColor = color;
+			color.a = this.guiTexture.color.a - 0.02f;
+			this.guiTexture.color = color;
 		}
 	}
 

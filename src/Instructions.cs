@@ -31,17 +31,12 @@ public class Instructions : MonoBehaviour
 		Vector3 target = this.Target;
 		transform.position = Vector3.Lerp(transform.position, target, Time.deltaTime * 5);
 		// Eases the Focus board's x and the Howto panel's z toward n and m each frame.
-		float Y = Mathf.Lerp(GameObject.Find("Focus").transform.position.x, this.n, Time.deltaTime * 5);
 		Vector3 pos = GameObject.Find("Focus").transform.position;
-		float X;
-		pos.x = X = Y;
-		Vector3 NewPosition;
-		GameObject.Find("Focus").transform.position = NewPosition = pos;
-		Y = Mathf.Lerp(GameObject.Find("Howto").transform.position.z, this.m, Time.deltaTime * 5);
+		pos.x = Mathf.Lerp(GameObject.Find("Focus").transform.position.x, this.n, Time.deltaTime * 5);
+		GameObject.Find("Focus").transform.position = pos;
 		pos = GameObject.Find("Howto").transform.position;
-		float L;
-		pos.z = L = Y;
-		GameObject.Find("Howto").transform.position = NewPosition = pos;
+		pos.z = Mathf.Lerp(GameObject.Find("Howto").transform.position.z, this.m, Time.deltaTime * 5);
+		GameObject.Find("Howto").transform.position = pos;
 	}
 
 	public void OnMouseDown()

@@ -41,12 +41,9 @@ public class MouseOrbit : MonoBehaviour
 			this.distance -= Input.GetAxis("Zoom") / 5;
 			if (!this.Orbit)
 			{
-				float num = this.distance * -1;
 				Vector3 pos = this.transform.localPosition;
-				float z;
-				pos.z = z = num;
-				Vector3 NewPosition;
-				this.transform.localPosition = NewPosition = pos;
+				pos.z = -this.distance;
+				this.transform.localPosition = pos;
 			}
 		}
 	}

@@ -22,12 +22,9 @@ public class Reprimand : MonoBehaviour
 	public void FixedUpdate()
 	{
 		// Moves 5% of the remaining gap per physics step toward Target.
-		float Y = Mathf.Lerp(this.guiText.pixelOffset.y, this.Target, 0.05f);
 		Vector2 pos = this.guiText.pixelOffset;
-		float P;
-		pos.y = P = Y;
-		Vector2 NewPosition;
-		this.guiText.pixelOffset = NewPosition = pos;
+		pos.y = Mathf.Lerp(this.guiText.pixelOffset.y, this.Target, 0.05f);
+		this.guiText.pixelOffset = pos;
 	}
 
 	public void Up()

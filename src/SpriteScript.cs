@@ -15,13 +15,11 @@ public class SpriteScript : MonoBehaviour
     /// </summary>
     public void Update()
 	{
-		float value = (float) n;
 		Vector3 vector = transform.position;
-		vector.x = value;
+		vector.x = n;
 		transform.position = vector;
-		float value2 = (float) ((n - 1) * guiTexture.pixelInset.width);
 		Rect pixelInset = guiTexture.pixelInset;
-		pixelInset.x = value2;
+		pixelInset.x = (n - 1) * guiTexture.pixelInset.width;
 		guiTexture.pixelInset = pixelInset;
 		n += Time.deltaTime * 0.2f;
 	}
