@@ -61,12 +61,11 @@ public class CubeScript : MonoBehaviour
 
 	public void Start()
 	{
-		CubeScript That = this;
 		// Only starting rack cubes and board "Box" cubes get a letter at start; others wait for
 		// return presses.
 		if (this.startCube || this.name == "Box")
 		{
-			That.SetLetter();
+			this.SetLetter();
 		}
 	}
 
@@ -78,19 +77,14 @@ public class CubeScript : MonoBehaviour
 		{
 			this.letter = this.letters[UnityEngine.Random.Range(0, this.letters.Length)].ToString();
 		}
-		int I;
 		// letter must be an uppercase A to Z; otherwise no texture or value is set and value stays
 		// 0.
-		for (I = 0; I < 26; I++)
+		for (int i = 0; i < this.alphabet.Length; i++)
 		{
-			if (this.alphabet[I] == this.letter[0])
+			if (this.alphabet[i] == this.letter[0])
 			{
-				Material material = this.renderer.material;
-				Texture[] textureArray = this.textures;
-				material.mainTexture = textureArray[RuntimeServices.NormalizeArrayIndex(textureArray, I)];
-				CubeScript This = this;
-				int[] valueArray = this.values;
-				This.value = valueArray[RuntimeServices.NormalizeArrayIndex(valueArray, I)];
+				this.renderer.material.mainTexture = this.textures[i];
+				this.value = this.values[i];
 			}
 		}
 	}
@@ -123,7 +117,6 @@ public class CubeScript : MonoBehaviour
 
 	public void Update()
 	{
-		CubeScript that = this;
 		if (Input.GetKeyDown("return") && !this.startCube)
 		{
 			this.a = this.a + 1;
@@ -131,7 +124,7 @@ public class CubeScript : MonoBehaviour
 			// first.
 			if (this.a == 2 || RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(GameObject.Find("Camera").GetComponent("Scrabble"), "players"), 1))
 			{
-				that.SetLetter();
+				this.SetLetter();
 			}
 		}
 	}

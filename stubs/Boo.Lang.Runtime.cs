@@ -89,10 +89,5 @@ namespace Boo.Lang.Runtime
 		{
 			return Equals(lhs, rhs);
 		}
-
-		public static int NormalizeArrayIndex(Array array, int index)
-		{
-			return index < 0 ? index + array.Length : index;
-		}
 	}
 }
