@@ -12,7 +12,7 @@ public class Controls : MonoBehaviour
 	/// <summary>
 	/// Target z of the Ctrls panel; it eases toward this value every frame.
 	/// </summary>
-	public float m = 3.6f * -1;
+	public float m = -3.6f;
 
 	public Vector3 Target = new Vector3(0, 0, 0);
 
@@ -46,13 +46,13 @@ public class Controls : MonoBehaviour
 	{
 		// Toggles the Focus x target between -2.56 and 0 and hides the other panel by sending its
 		// m to -5.
-		if (this.Instructions.n == 2.56f * -1)
+		if (this.Instructions.n == -2.56f)
 		{
 			this.Instructions.n = 0;
 		}
 		else
 		{
-			this.Instructions.n = 2.56f * -1;
+			this.Instructions.n = -2.56f;
 		}
 		this.Instructions.m = -5;
 		// Exact float compare works because m is only ever assigned these literal values.

@@ -33,7 +33,7 @@ public class Focus : MonoBehaviour
     public void Update()
     {
         // Vertical input is negated so pushing up tilts the board away.
-        this.transform.Rotate(Input.GetAxis("Vertical") * Time.deltaTime * (this.Speed * -1), Input.GetAxis("Horizontal") * Time.deltaTime * this.Speed, 0);
+        this.transform.Rotate(Input.GetAxis("Vertical") * Time.deltaTime * -this.Speed, Input.GetAxis("Horizontal") * Time.deltaTime * this.Speed, 0);
     }
 
     public void Main()

@@ -9,9 +9,9 @@ public class Instructions : MonoBehaviour
 {
 	public Controls Controls;
 
-	public float m = 3.6f * -1;
+	public float m = -3.6f;
 
-	public float n = 1.28f * -1;
+	public float n = -1.28f;
 
 	public Vector3 Target = new Vector3(0, 0, 0);
 

@@ -55,7 +55,7 @@ public class MouseOrbit : MonoBehaviour
 		this.x = angles.y;
 		this.y = angles.x;
 		// Freezing rotation stops physics from spinning the camera against the orbit math.
-		if ((bool)this.rigidbody)
+		if (this.rigidbody)
 		{
 			this.rigidbody.freezeRotation = true;
 		}
@@ -63,7 +63,7 @@ public class MouseOrbit : MonoBehaviour
 
 	public void LateUpdate()
 	{
-		if ((bool)GameObject.Find("Play") && !this.mouse)
+		if (GameObject.Find("Play") && !this.mouse)
 		{
 			// Speed text is parsed each frame while the menu object exists, text that is no whole
 			// number leaving the speeds as they are; each pass also bumps dest.
@@ -75,7 +75,7 @@ public class MouseOrbit : MonoBehaviour
 			}
 			RuntimeServices.SetProperty(GameObject.Find("Play").GetComponent("Play"), "dest", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty(GameObject.Find("Play").GetComponent("Play"), "dest"), 1));
 		}
-		if ((bool)this.target && this.Orbit)
+		if (this.target && this.Orbit)
 		{
 			if (this.mouse)
 			{
@@ -95,7 +95,7 @@ public class MouseOrbit : MonoBehaviour
 			}
 			Quaternion rotation = Quaternion.Euler(this.y, this.x, 0);
 			// Places the camera distance units behind the target along the current rotation.
-			Vector3 position = rotation * new Vector3(0, 0, this.distance * -1) + this.target.position;
+			Vector3 position = rotation * new Vector3(0, 0, -this.distance) + this.target.position;
 			this.transform.rotation = rotation;
 			this.transform.position = position;
 		}

@@ -56,20 +56,20 @@ public class Scrabble : MonoBehaviour
 
 	public void Start()
 	{
-		if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty((object) GameObject.Find("Play").GetComponent("Play"), "useDict"), false))
+		if (RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(GameObject.Find("Play").GetComponent("Play"), "useDict"), false))
 		{
 			dict = RuntimeServices.op_Addition("\n\n", dict);
 		}
 		// Rack names are parsed from "players", so "1" through this count must exist before pas
 		// and cur are looked up below.
-		players = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(typeof(UnityBuiltins), "parseInt", new object[1] {RuntimeServices.GetProperty((object) GameObject.Find("Play").GetComponent("Play"), "players")}, typeof(MonoBehaviour)));
-		RuntimeServices.SetProperty((object) GameObject.Find("Play").GetComponent("Play"), "dest", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty((object) GameObject.Find("Play").GetComponent("Play"), "dest"), 1));
-		for (int i = 0; i < players; i = checked(i + 1))
+		players = RuntimeServices.UnboxInt32(UnityRuntimeServices.Invoke(typeof(UnityBuiltins), "parseInt", new object[1] {RuntimeServices.GetProperty(GameObject.Find("Play").GetComponent("Play"), "players")}, typeof(MonoBehaviour)));
+		RuntimeServices.SetProperty(GameObject.Find("Play").GetComponent("Play"), "dest", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty(GameObject.Find("Play").GetComponent("Play"), "dest"), 1));
+		for (int i = 0; i < players; i++)
 		{
-			object obj = RuntimeServices.GetProperty((UnityEngine.Object) UnityEngine.Object.Instantiate(Player, transform.position, transform.rotation), "transform");
+			object obj = RuntimeServices.GetProperty(UnityEngine.Object.Instantiate(Player, transform.position, transform.rotation), "transform");
 			RuntimeServices.SetProperty(obj, "localEulerAngles", new Vector3(30f, 0f, 0f));
 			RuntimeServices.SetProperty(obj, "parent", transform);
-			RuntimeServices.SetProperty(obj, "name", checked(i + 1).ToString());
+			RuntimeServices.SetProperty(obj, "name", (i + 1).ToString());
 			RuntimeServices.SetProperty(RuntimeServices.Invoke(RuntimeServices.Invoke(obj, "Find", new object[1] {"Name"}), "GetComponent", new object[1] {"TextMesh"}), "text", RuntimeServices.InvokeBinaryOperator("op_Addition", "Player ", RuntimeServices.GetProperty(obj, "name")));
 		}
 		// With one player pas and cur are the same rack; FixedUpdate skips the tilt-back when
@@ -100,7 +100,7 @@ public class Scrabble : MonoBehaviour
         {
             // Snapshot of how many checkers are in play; Points counts this down and ends the turn
             // on reaching zero, so it must be set before any checker reports.
-            checkers = checked(UnityScript.Lang.Extensions.get_length((System.Array)GameObject.FindGameObjectsWithTag("X")) + UnityScript.Lang.Extensions.get_length((System.Array)GameObject.FindGameObjectsWithTag("Y")) + UnityScript.Lang.Extensions.get_length((System.Array)GameObject.FindGameObjectsWithTag("Z")));
+            checkers = GameObject.FindGameObjectsWithTag("X").Length + GameObject.FindGameObjectsWithTag("Y").Length + GameObject.FindGameObjectsWithTag("Z").Length;
         }
         Ray ray = camera.ScreenPointToRay(Input.mousePosition);
 		RaycastHit raycastHit = default(RaycastHit);
@@ -167,7 +167,7 @@ public class Scrabble : MonoBehaviour
                 }
             }
         }
-        else if((bool) initiator)
+        else if (initiator)
         {
             // Off the board the ghost is hidden by zero scale; clicking here returns the letter to
             // the rack instead of placing it.
@@ -252,17 +252,17 @@ public class Scrabble : MonoBehaviour
 		GameObject[] gameObjectsWithTag = GameObject.FindGameObjectsWithTag("Box");
 		foreach (GameObject gameObject in gameObjectsWithTag)
 		{
-			num = checked(num + 1);
+			num++;
 			a += gameObject.transform.position;
 		}
-		a = new Vector3(a.x / (float)num, a.y / (float)num, a.z / (float)num);
+		a = new Vector3(a.x / num, a.y / num, a.z / num);
 	}
 
 	public void Points(int p)
 	{
 		// Adds p to the current player's displayed score, parsing and rewriting the TextMesh text.
 		RuntimeServices.SetProperty(cur.Find("Score").GetComponent("TextMesh"), "text", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.Invoke(typeof(UnityBuiltins), "parseInt", new object[1] {RuntimeServices.GetProperty(cur.Find("Score").GetComponent("TextMesh"), "text")}), p).ToString());
-		checkers = checked(checkers - 1);
+		checkers--;
 		if (checkers == 0)
 		{
 			NextTurn();
@@ -276,20 +276,20 @@ public class Scrabble : MonoBehaviour
 	/// </summary>
 	public void Scramble()
 	{
-		UnityScript.Lang.Array array = new UnityScript.Lang.Array(0.3f * -1f, 0.2f * -1f, 0.1f * -1f, 0f, 0.1f, 0.2f, 0.3f);
-		for (int i = 1; i <= 7; i = checked(i + 1))
+		UnityScript.Lang.Array array = new UnityScript.Lang.Array(-0.3f, -0.2f, -0.1f, 0f, 0.1f, 0.2f, 0.3f);
+		for (int i = 1; i <= 7; i++)
 		{
-			int num = UnityEngine.Random.Range(0, checked(8 - i));
+			int num = UnityEngine.Random.Range(0, 8 - i);
 			Transform transform = cur.Find("Cube");
 			Vector3 vector = transform.localPosition;
-			float value = (float) ((float) RuntimeServices.UnboxSingle(array[num]));
+			float value = RuntimeServices.UnboxSingle(array[num]);
 			vector.x = value;
 			transform.localPosition = vector;
 			transform.name = "ShiftedCube";
 			array.RemoveAt(num);
 		}
 		// Restore the names so later Find("Cube") calls see all seven tiles.
-		for (int j = 1; j <= 7; j = checked(j + 1))
+		for (int j = 1; j <= 7; j++)
 		{
 			cur.Find("ShiftedCube").name = "Cube";
 		}
@@ -336,9 +336,9 @@ public class Scrabble : MonoBehaviour
 		UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[1] {new UnityRuntimeServices.MemberValueTypeChange(o, "transform", obj4)});
 		RuntimeServices.SetProperty(o, "name", "Cube");
 		RuntimeServices.SetProperty(RuntimeServices.Invoke(o, "GetComponent", new object[1] {"CubeScript"}), "startCube", true);
-		UnityEngine.Object.Destroy((UnityEngine.Object)RuntimeServices.Coerce(undoBoxes.Shift(), typeof(UnityEngine.Object)));
-		UnityEngine.Object.Destroy((UnityEngine.Object)RuntimeServices.Coerce(undoCubes.Shift(), typeof(UnityEngine.Object)));
-		UnityEngine.Object.Destroy((UnityEngine.Object)RuntimeServices.Coerce(undoChecks.Shift(), typeof(UnityEngine.Object)));
+		UnityEngine.Object.Destroy((UnityEngine.Object)undoBoxes.Shift());
+		UnityEngine.Object.Destroy((UnityEngine.Object)undoCubes.Shift());
+		UnityEngine.Object.Destroy((UnityEngine.Object)undoChecks.Shift());
 	}
 
 	/// <summary>
@@ -365,7 +365,7 @@ public class Scrabble : MonoBehaviour
 			}
 			else
 			{
-				turn = checked(turn + 1);
+				turn++;
 			}
 			cur = transform.Find(turn.ToString());
 			Invoke("Score", 0.1f);
@@ -377,7 +377,7 @@ public class Scrabble : MonoBehaviour
 		}
 		else
 		{
-			wrongs = checked(wrongs + 1);
+			wrongs++;
 			// On the fourth rejected word in a row a sound is scheduled after 75 seconds; a fifth
 			// cancels it.
 			if (wrongs == 4)
@@ -400,7 +400,7 @@ public class Scrabble : MonoBehaviour
 	public void Score()
 	{
         // Appends a line with the previous player's name and score to the scoreboard text.
-        GameObject.Find("Scores").guiText.text = (string) Boo.Lang.Runtime.RuntimeServices.Coerce(Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", GameObject.Find("Scores").guiText.text, Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("\n", "Player "), ((UnityEngine.Object)(pas)).name), ": "), Boo.Lang.Runtime.RuntimeServices.GetProperty(pas.Find("Score").GetComponent("TextMesh"), "text")), "\n")), typeof(string));
+        GameObject.Find("Scores").guiText.text = (string) RuntimeServices.Coerce(RuntimeServices.InvokeBinaryOperator("op_Addition", GameObject.Find("Scores").guiText.text, RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("\n", "Player "), pas.name), ": "), RuntimeServices.GetProperty(pas.Find("Score").GetComponent("TextMesh"), "text")), "\n")), typeof(string));
 	}
 
 	public void Totaka()

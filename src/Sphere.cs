@@ -35,15 +35,15 @@ public class Sphere : MonoBehaviour
         // Random integer cell in -7..6 on each axis, since the upper int bound is exclusive.
         int num = UnityEngine.Random.Range(-7, 7);
         Vector3 vector = this.transform.position;
-        vector.x = (float)num;
+        vector.x = num;
         this.transform.position = vector;
         num = UnityEngine.Random.Range(-7, 7);
         vector = this.transform.position;
-        vector.y = (float)num;
+        vector.y = num;
         this.transform.position = vector;
         num = UnityEngine.Random.Range(-7, 7);
         vector = this.transform.position;
-        vector.z = (float)num;
+        vector.z = num;
         this.transform.position = vector;
         // A kinematic-free trigger body is needed for OnTriggerEnter; gravity off keeps it
         // floating.
@@ -55,24 +55,24 @@ public class Sphere : MonoBehaviour
     public void OnTriggerEnter(Collider other)
     {
         // Touching another light-bearing sphere or "Core" removes this sphere.
-        if ((bool)other.transform.Find("Point light") || ((UnityEngine.Object)other).name == "Core")
+        if (other.transform.Find("Point light") || other.name == "Core")
         {
             UnityEngine.Object.Destroy(this.gameObject);
         }
-        if (((UnityEngine.Object)other).name == "Box")
+        if (other.name == "Box")
         {
             // The light is gone after the first box; a word bonus sphere stays for later boxes.
-            if ((bool)this.transform.Find("Point light"))
+            if (this.transform.Find("Point light"))
             {
                 UnityEngine.Object.Destroy(this.transform.Find("Point light").gameObject);
             }
             // A box hit by a "2L" or "3L" sphere gets that multiplier until ToReset.
-            if (((UnityEngine.Object)this).name == "2L")
+            if (this.name == "2L")
             {
                 RuntimeServices.SetProperty(other.GetComponent("CubeScript"), "multiplier", 2);
                 UnityEngine.Object.Destroy(this.gameObject);
             }
-            if (((UnityEngine.Object)this).name == "3L")
+            if (this.name == "3L")
             {
                 RuntimeServices.SetProperty(other.GetComponent("CubeScript"), "multiplier", 3);
                 UnityEngine.Object.Destroy(this.gameObject);

@@ -1,5 +1,5 @@
 // Stand-in for UnityScript.Lang, the runtime library of Unity's UnityScript compiler (no registry serves it): the
-// Array, built-ins, extensions and runtime services that the compiled scripts call.
+// Array, built-ins and runtime services that the compiled scripts call.
 using System;
 using System.Collections.Generic;
 using Boo.Lang.Runtime;
@@ -40,14 +40,6 @@ namespace UnityScript.Lang
 		public void RemoveAt(int index)
 		{
 			items.RemoveAt(index);
-		}
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array array)
-		{
-			return array.Length;
 		}
 	}
 
