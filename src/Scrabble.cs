@@ -48,7 +48,7 @@ public class Scrabble : MonoBehaviour
 
 	private string letter;
 
-	private Vector3 a = new Vector3(0f, 0f, 0f);
+	private Vector3 centre = new Vector3(0f, 0f, 0f);
 
 	public Transform focus;
 
@@ -202,10 +202,10 @@ public class Scrabble : MonoBehaviour
     public void FixedUpdate()
     {
         // Eases the camera focus 10% of the remaining distance each physics step toward the board
-        // centre a.
-        if (focus.position != a)
+        // centre.
+        if (focus.position != centre)
         {
-            focus.position = Vector3.Lerp(focus.position, a, 0.1f);
+            focus.position = Vector3.Lerp(focus.position, centre, 0.1f);
         }
         float value;
         Vector3 vector;
@@ -248,14 +248,14 @@ public class Scrabble : MonoBehaviour
 	public void SetView()
 	{
 		int num = 0;
-		a = Vector3.zero;
+		centre = Vector3.zero;
 		GameObject[] gameObjectsWithTag = GameObject.FindGameObjectsWithTag("Box");
 		foreach (GameObject gameObject in gameObjectsWithTag)
 		{
 			num++;
-			a += gameObject.transform.position;
+			centre += gameObject.transform.position;
 		}
-		a = new Vector3(a.x / num, a.y / num, a.z / num);
+		centre = new Vector3(centre.x / num, centre.y / num, centre.z / num);
 	}
 
 	public void Points(int p)

@@ -9,25 +9,25 @@ public class Sphere : MonoBehaviour
 
     public GameObject steady;
 
-    private GameObject a;
+    private GameObject marker;
 
     /// <summary>
     /// Shows a marker at the sphere while hovered; exit destroys it.
     /// </summary>
     public void OnMouseEnter()
     {
-        a = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(steady, transform.position, Quaternion.identity);
+        marker = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(steady, transform.position, Quaternion.identity);
     }
 
     public void OnMouseExit()
     {
-        UnityEngine.Object.Destroy(a);
+        UnityEngine.Object.Destroy(marker);
     }
 
     public void OnDestroy()
     {
         // A sphere removed while hovered gets no exit, so its marker goes with it.
-        UnityEngine.Object.Destroy(a);
+        UnityEngine.Object.Destroy(marker);
     }
 
     public void Start()
