@@ -143,12 +143,12 @@ public class Checker : MonoBehaviour
 					// Each removed marked object lowers the camera's checkers count by one.
 					RuntimeServices.SetProperty(GameObject.Find("Camera").GetComponent("Scrabble"), "checkers", RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.GetProperty(GameObject.Find("Camera").GetComponent("Scrabble"), "checkers"), 1));
 				}
-				object d = RuntimeServices.GetProperty(GameObject.Find("Camera").GetComponent("Scrabble"), "dict");
+				object dict = RuntimeServices.GetProperty(GameObject.Find("Camera").GetComponent("Scrabble"), "dict");
 				// The word is deleted from the dictionary text; a blank line appearing means it
 				// filled a whole line, so it counts as found.
-				d = UnityRuntimeServices.Invoke(d, "Replace", new object[] { this.word.ToLower(), string.Empty }, typeof(MonoBehaviour));
-				object c = UnityRuntimeServices.Invoke(d, "IndexOf", new object[] { "\n\n" }, typeof(MonoBehaviour));
-				if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", c, -1)))
+				dict = UnityRuntimeServices.Invoke(dict, "Replace", new object[] { this.word.ToLower(), string.Empty }, typeof(MonoBehaviour));
+				object blankLine = UnityRuntimeServices.Invoke(dict, "IndexOf", new object[] { "\n\n" }, typeof(MonoBehaviour));
+				if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", blankLine, -1)))
 				{
 					// The multiplier applies to the whole word sum: score 7 over a 2W and a 3W
 					// gives 42.
@@ -157,8 +157,8 @@ public class Checker : MonoBehaviour
 				}
 				else
 				{
-					object b = Instantiate(this.reprimand);
-					RuntimeServices.SetProperty(RuntimeServices.Invoke(b, "GetComponent", new object[] { "Reprimand" }), "word", this.word);
+					object message = Instantiate(this.reprimand);
+					RuntimeServices.SetProperty(RuntimeServices.Invoke(message, "GetComponent", new object[] { "Reprimand" }), "word", this.word);
 					// A rejected word still calls Points with 0, so the turn advances.
 					UnityRuntimeServices.Invoke(GameObject.Find("Camera").GetComponent("Scrabble"), "Points", new object[] { 0 }, typeof(MonoBehaviour));
 				}
